@@ -35,9 +35,12 @@ namespace sytevel.WV.Framework.Storage.Interfaces {
 
                 IStorageManager manager = new LocalStorage(vocabularyManager);
 
-                // A null or empty location creates a store that is not written to disk yet.
+                // A null or empty location creates a store that is not written to disk yet; it has
+                // no path to be registered under, so it is handed back on its own.
                 if (str != null && !str.Equals(String.Empty))
                     manager.SaveManagerAs(str);
+                else
+                    return manager;
 
                 // Equality is by path, so a store for an already registered path gives back the
                 // existing instance, and the new one is dropped without being disposed.
@@ -67,10 +70,11 @@ namespace sytevel.WV.Framework.Storage.Interfaces {
         }
 
         public static void Close(IStorageManager manager) {
-            if (IsOpened(manager)) {
+            // A store created without a location is not registered, yet it may have been saved
+            // under a path since, so it is released all the same.
+            if (IsOpened(manager))
                 openedManagers.Remove(manager);
-                manager.Dispose();
-            }
+            manager.Dispose();
         }
 
         public static void Clean() {
@@ -99,7 +103,8 @@ namespace sytevel.WV.Framework.Storage.Interfaces {
 
                     using (XmlReader reader =
                         XmlReader.Create(
-                        File.Open(file.FullName, FileMode.Open, FileAccess.Read))) {
+                        File.Open(file.FullName, FileMode.Open, FileAccess.Read),
+                        new XmlReaderSettings { CloseInput = true })) {
 
                         try {
                             XmlSchema schema = XmlSchema.Read(reader, null);
