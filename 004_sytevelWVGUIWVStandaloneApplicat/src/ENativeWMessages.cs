@@ -15,6 +15,11 @@ namespace sytevel.WV.GUI.WVStandaloneApplication
         public POINT   ptMaxTrackSize;
 
     }
+    [StructLayout(LayoutKind.Sequential)]
+    internal struct POINT {
+        public int X;
+        public int Y;
+    }
     /// <summary>
     /// Passed to a monitor lookup to fall back to the nearest monitor.
     /// </summary>

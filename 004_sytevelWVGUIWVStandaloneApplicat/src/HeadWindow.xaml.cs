@@ -5,7 +5,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Threading;
 using System.IO;
-using Microsoft.Windows.Controls;
 using sytevel.WV.Framework.VocabularyModel;
 using System.Windows.Interop;
 using sytevel.WV.Framework.Storage.Interfaces;
@@ -14,7 +13,7 @@ using sytevel.WV.Framework.Storage;
 using sytevel.WV.GUI.WVStandaloneApplication.Windows;
 using sytevel.WV.Framework.Testing;
 using sytevel.WV.GUI.WVStandaloneApplication.Windows.Dialogs.Options;
-using Common.Win32;
+using TranslationControl = sytevel.WV.GUI.WVStandaloneApplication.Controls.TranslationControl;
 using sytevel.WV.GUI.WVStandaloneApplication.Controls;
 using sytevel.WV.Framework.Testing.Default;
 using System.Timers;
@@ -183,6 +182,9 @@ namespace sytevel.WV.GUI.WVStandaloneApplication
                 if (tabControl.SelectedItem is TranslationsTab)
                 {
                     BttnSaveTranslation.IsEnabled = !((TranslationsTab)(tabControl.SelectedItem)).InnerControl.StorageManager.IsSaved;
+                    // Every change of the set lands here, so Teach and Test follow its count.
+                    bttnTeach.IsEnabled = ((TranslationsTab)(tabControl.SelectedItem)).InnerControl.Translations.Count > 0;
+                    bttnTest.IsEnabled = bttnTeach.IsEnabled;
                     if (((TranslationsTab)(tabControl.SelectedItem)).InnerControl.StorageManager.IsSaved)
                     {
                         ((TranslationsTab)(tabControl.SelectedItem)).InnerControl.FileStatus = TranslationControl.EFileStatus.Saved;
@@ -202,9 +204,8 @@ namespace sytevel.WV.GUI.WVStandaloneApplication
                 if (tabControl.SelectedItem is TranslationsTab)
                 {
                     BttnSaveTranslation.IsEnabled = !((TranslationsTab)(tabControl.SelectedItem)).InnerControl.StorageManager.IsSaved;
-                    // Teach and Test need at least one translation. The count is only read when
-                    // the selection changes, so adding the first word leaves these buttons as they
-                    // were.
+                    // Teach and Test need at least one translation. OnSavedStatusChanged reads the
+                    // count again whenever the set changes.
                     bttnTeach.IsEnabled = ((TranslationsTab)(tabControl.SelectedItem)).InnerControl.Translations.Count > 0;
                     bttnTest.IsEnabled = ((TranslationsTab)(tabControl.SelectedItem)).InnerControl.Translations.Count > 0;
                 }

@@ -1,5 +1,4 @@
 using sytevel.WV.Framework.VocabularyModel.VocabularyModel.Interfaces;
-using sytevel.WV.Framework.SetValidator;
 using sytevel.WV.GUI.WVStandaloneApplication.Controls;
 using System.Windows;
 using System.Windows.Controls;

@@ -5,7 +5,6 @@ using System.Windows;
 using System.Windows.Controls;
 using sytevel.WV.Framework.Storage.Interfaces;
 using sytevel.WV.Framework.VocabularyModel.VocabularyModel.Interfaces;
-using sytevel.WV.Framework.VocabularyModel.VocabularyModel.Model;
 using System.Globalization;
 
 namespace sytevel.WV.GUI.WVStandaloneApplication.Windows.Dialogs
@@ -53,6 +52,8 @@ namespace sytevel.WV.GUI.WVStandaloneApplication.Windows.Dialogs
 
             // Direction casts SelectedIndex to EDirection, so the item order must follow the enum
             // values. Starting at 0 keeps the cast away from -1 when nothing is picked.
+            foreach (EDirection direction in Enum.GetValues(typeof(EDirection)))
+                cmbbxDirections.Items.Add(direction);
             cmbbxDirections.SelectedIndex = 0;
             // The bindings in the markup point at this dialog's own properties, which raise no
             // change notification.
