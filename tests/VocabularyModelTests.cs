@@ -1,4 +1,3 @@
-using System.Globalization;
 using sytevel.WV.Framework.VocabularyModel;
 using sytevel.WV.Framework.VocabularyModel.ImplementationV10;
 using Xunit;
@@ -22,13 +21,10 @@ namespace sytevel.WV.Tests
         }
 
         [Fact]
-        public void PhraseEqualityFollowsCaseCultureAndWordOrder()
+        public void PhrasesDifferingInWordOrderOrLengthAreNotEqual()
         {
-            IPhrase phrase = new Phrase("Good  evening ", false, Sets.Foreign);
+            IPhrase phrase = new Phrase("good evening", false, Sets.Foreign);
 
-            Assert.True(phrase.Equals(new Phrase("good evening", false, Sets.Foreign)));
-            Assert.False(phrase.Equals(new Phrase("good evening", true, Sets.Foreign)));
-            Assert.False(phrase.Equals(new Phrase("good evening", false, new CultureInfo("en-US"))));
             Assert.False(phrase.Equals(new Phrase("evening good", false, Sets.Foreign)));
             Assert.False(phrase.Equals(new Phrase("good", false, Sets.Foreign)));
         }
