@@ -95,5 +95,14 @@ namespace sytevel.WV.Tests
             Assert.True(Answer(toMother, "good evening", "Dobry Wieczor"));
             Assert.False(Answer(toMother, "cat", "good evening"));
         }
+
+        [Fact]
+        public void AQuestionWithoutADrillChecksInItsAnswersCulture()
+        {
+            TestQuestion question = new TestQuestion(Sets.Make("kot", "cat"), ETestDirection.MotherToForeign);
+
+            Assert.True(question.Check("Cat"));
+            Assert.False(question.Check("dog"));
+        }
     }
 }

@@ -84,5 +84,22 @@ namespace sytevel.WV.Tests
             IStorageManager reopened = StorageManagerProvider.OpenExisting(path);
             Assert.Equal(3, reopened.RelatedManager.Count);
         }
+
+        [Fact]
+        public void SaveAsMovesAnOpenStoreToItsNewFileAndAnOpenPathGivesBackItsStore()
+        {
+            string first = Path.Combine(folder, "first.xvs");
+            string second = Path.Combine(folder, "second.xvs");
+            IStorageManager store = StorageManagerProvider.CreateNew(Sets.Sample(), first);
+
+            store.SaveManagerAs(second);
+            Assert.Equal(second, store.Location);
+            Assert.Same(store, StorageManagerProvider.OpenExisting(second));
+            StorageManagerProvider.Close(store);
+
+            IStorageManager reopened = StorageManagerProvider.OpenExisting(second);
+            Assert.NotSame(store, reopened);
+            Assert.Equal(3, reopened.RelatedManager.Count);
+        }
     }
 }

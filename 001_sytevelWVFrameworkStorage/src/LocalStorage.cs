@@ -4,6 +4,7 @@ using System.IO;
 using System.Xml;
 using System.Security.Cryptography;
 using System.Text;
+using sytevel.WV.Framework.Storage.Interfaces;
 
 namespace sytevel.WV.Framework.Storage {
     public class LocalStorage :
@@ -50,10 +51,14 @@ namespace sytevel.WV.Framework.Storage {
         public override void SaveManagerAs(object path) {
 
             if (path is string) {
-                // The new path only takes effect if no file is open yet; an already open file
-                // keeps receiving the writes.
+                // The registry is keyed by path: the store leaves it, and its open file is
+                // released, before the path changes, and comes back under the new path.
+                bool isOpened = StorageManagerProvider.IsOpened(this);
+                StorageManagerProvider.Close(this);
                 this.path = path as string;
                 this.SaveManager();
+                if (isOpened)
+                    StorageManagerProvider.OpenedManagers.Add(this, this);
 
             } else
                 throw new ArgumentException("Path expected (of string)");

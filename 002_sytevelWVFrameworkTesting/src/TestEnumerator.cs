@@ -83,8 +83,9 @@ namespace sytevel.WV.Framework.Testing
                 // out null.
                 availablePositions.Remove(positionToBeExcluded ?? -1);
                 // In order mode the index steps back one so the increment below lands on the
-                // element that slid into the removed slot.
-                if (!testManager.Configuration.Randomize)
+                // element that slid into the removed slot; after a Reset it is already before the
+                // first.
+                if (!testManager.Configuration.Randomize && currentPosition >= 0)
                     currentPosition--;
                 positionToBeExcluded = null; 
             }
@@ -142,9 +143,8 @@ namespace sytevel.WV.Framework.Testing
 
         public void Reset()
         {
-            // Sets the index to the first element, not before it, so the next MoveNext skips that
-            // element.
-            this.currentPosition = 0;
+            // Sets the index before the first element, so the next MoveNext lands on it.
+            this.currentPosition = -1;
         }
 
         #endregion

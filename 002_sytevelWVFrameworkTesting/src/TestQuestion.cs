@@ -35,9 +35,11 @@ namespace sytevel.WV.Framework.Testing
 
         public override bool Check(string userAnswer)
         {
-            // Reads parent before the null check below, so a question built without a parent fails
-            // here.
-            IPhrase submittedAnswer = new AnswerPhrase(userAnswer, parent.AnswerCulture);
+            // A question built without a parent reads the answer in the culture of its expected
+            // answer's first word.
+            CultureInfo answerCulture = parent != null ? parent.AnswerCulture
+                : Answer.Count > 0 ? Answer.GetOrderedWords[0].Culture : CultureInfo.CurrentCulture;
+            IPhrase submittedAnswer = new AnswerPhrase(userAnswer, answerCulture);
             bool result = Answer.Equals(submittedAnswer);
 
             if (parent != null && parent.TestSummary != null)

@@ -108,7 +108,7 @@ namespace sytevel.WV.Framework.VocabularyModel
 
             Translation currentTranslation = null;
             // These flags decide which phrase a Word element belongs to. Each is cleared at its
-            // matching end element.
+            // matching end element, and never set by an empty one.
             bool inMotherPhrase = false, inForeignPhrase = false, inDescription = false;
 
             while (reader.Read())
@@ -133,17 +133,18 @@ namespace sytevel.WV.Framework.VocabularyModel
                                 break;
                             case "MotherPhrase":
                                 // Assumes a Translation element is already open. Otherwise
-                                // currentTranslation is null here.
+                                // currentTranslation is null here. An empty element has no end
+                                // element, so it leaves its flag cleared.
                                 currentTranslation.MotherPhrase = new Phrase();
-                                inMotherPhrase = true;
+                                inMotherPhrase = !reader.IsEmptyElement;
                                 break;
                             case "ForeignPhrase":
                                 currentTranslation.ForeignPhrase = new Phrase();
-                                inForeignPhrase = true;
+                                inForeignPhrase = !reader.IsEmptyElement;
                                 break;
                             case "Context":
                                 currentTranslation.Description = new Phrase();
-                                inDescription = true;
+                                inDescription = !reader.IsEmptyElement;
                                 break;
                             case "Description":
                                 // ReadString moves the reader past the text, so the next Read

@@ -45,34 +45,29 @@ namespace sytevel.WV.GUI.WVStandaloneApplication
                     IVocabularySet vocabularySet = new VocabularySetV10(dialog.FirstLanguageCulture,
                                                                                         dialog.SecondLanguageCulture,
                                                                                         dialog.Direction);
-                    // Path.ChangeExtension replaces anything after the last dot in the set name. A
-                    // name like "verbs.v2" therefore becomes "verbs.xvs" and not "verbs.v2.xvs".
-                    string newFilePath = Path.ChangeExtension(Path.Combine(dialog.DirectoryPath, dialog.SetName),
-                                                              AppConfigurationManager.VocabularySetFileExtension);
-                    IStorageManager newStoreManager = StorageManagerProvider.CreateNew(vocabularySet, newFilePath);
-                    // The set is written to disk before any tab check, so choosing the path of an
-                    // already opened set overwrites that file with the empty new set.
-                    newStoreManager.SaveManagerAs(newFilePath);
+                    // The extension is appended as the dialog did when it asked before overwriting
+                    // an existing file, so a dot in the name is kept.
+                    string newFilePath = Path.Combine(dialog.DirectoryPath,
+                                                      dialog.SetName + "." + AppConfigurationManager.VocabularySetFileExtension);
 
                     // is this actually newone?
                     foreach (TranslationsTab item in tabControl.Items)
                     {
-                        // This compares references, so it only matches if
-                        // StorageManagerProvider.CreateNew handed back the manager already open
-                        // for that path.
-                        if (item.InnerControl.StorageManager == newStoreManager)
+                        // Checked before anything is written, so the path of an already opened set
+                        // selects its tab instead of overwriting its file.
+                        if (item.InnerControl.StorageManager.Location as string == newFilePath)
                         {
                             // open existing
                             tabControl.SelectedItem = item;
                             return;
                         }
                     }
+                    IStorageManager newStoreManager = StorageManagerProvider.CreateNew(vocabularySet, newFilePath);
+                    newStoreManager.SaveManagerAs(newFilePath);
 
                     // ok, now it's safe to create newone
                     TranslationsTab tabItem = new TranslationsTab(dialog.SetName, newStoreManager);
                     // The handler is attached before FileStatus is set and the tab is added.
-                    // OnSavedStatusChanged only looks at the selected tab, so any event raised now
-                    // updates whichever tab was selected before.
                     tabItem.InnerControl.StorageManager.SavedStatusChanged += OnSavedStatusChanged;
                     tabItem.InnerControl.FileStatus = TranslationControl.EFileStatus.Saved;
                     tabItem.CloseTab += CloseTab;
@@ -107,9 +102,10 @@ namespace sytevel.WV.GUI.WVStandaloneApplication
                         if (messageBox.ShowDialog() == true)
                         {
                             // Saving can be cancelled inside SaveVocabularySet, and an IOException
-                            // there is caught. In both cases the tab is still closed below and
-                            // unsaved changes are lost.
+                            // there is caught. In both cases the tab stays open with its changes.
                             SaveVocabularySet(tabItem.InnerControl.StorageManager);
+                            if (!tabItem.InnerControl.StorageManager.IsSaved)
+                                return;
                         }
                     }
                     // The provider is closed before the tab is removed, so the manager is released
@@ -172,11 +168,19 @@ namespace sytevel.WV.GUI.WVStandaloneApplication
         }
         
         /// <summary>
-        /// The sender is ignored and the selected tab is updated instead. A background tab whose
-        /// status changes keeps its old FileStatus until it raises another event while selected.
+        /// The tab of the store that raised the event shows its status; the buttons follow the
+        /// selected tab.
         /// </summary>
         private void OnSavedStatusChanged(object sender, EventArgs args)
         {
+            foreach (TranslationsTab item in tabControl.Items)
+            {
+                if (item.InnerControl.StorageManager == sender)
+                {
+                    item.InnerControl.FileStatus = item.InnerControl.StorageManager.IsSaved ?
+                        TranslationControl.EFileStatus.Saved : TranslationControl.EFileStatus.Modified;
+                }
+            }
             if (tabControl.SelectedItem != null)
             {
                 if (tabControl.SelectedItem is TranslationsTab)
@@ -185,14 +189,6 @@ namespace sytevel.WV.GUI.WVStandaloneApplication
                     // Every change of the set lands here, so Teach and Test follow its count.
                     bttnTeach.IsEnabled = ((TranslationsTab)(tabControl.SelectedItem)).InnerControl.Translations.Count > 0;
                     bttnTest.IsEnabled = bttnTeach.IsEnabled;
-                    if (((TranslationsTab)(tabControl.SelectedItem)).InnerControl.StorageManager.IsSaved)
-                    {
-                        ((TranslationsTab)(tabControl.SelectedItem)).InnerControl.FileStatus = TranslationControl.EFileStatus.Saved;
-                    }
-                    else
-                    {
-                        ((TranslationsTab)(tabControl.SelectedItem)).InnerControl.FileStatus = TranslationControl.EFileStatus.Modified;
-                    }
                 }
             }
         }
@@ -241,6 +237,12 @@ namespace sytevel.WV.GUI.WVStandaloneApplication
                         if (messageBox.ShowDialog() == true)
                         {
                             SaveVocabularySet(tabItem.InnerControl.StorageManager);
+                            // A save that was cancelled or failed keeps the window open.
+                            if (!tabItem.InnerControl.StorageManager.IsSaved)
+                            {
+                                e.Cancel = true;
+                                return;
+                            }
                         }
                     }
                 }
@@ -368,14 +370,11 @@ namespace sytevel.WV.GUI.WVStandaloneApplication
                         dialog.Direction = storageManager.RelatedManager.AvailableDirection;
                         dialog.DirectionEnabled = false;
                         dialog.DirectoryPath = AppConfigurationManager.GetUserDataFolder();
-                        // set curr. selected tab as default name
-                        TranslationsTab tabItem = tabControl.SelectedItem as TranslationsTab;
-                        if (tabItem != null && tabItem.InnerControl != null)
+                        // set the name of the tab being saved as default name
+                        foreach (TranslationsTab tabItem in tabControl.Items)
                         {
-                            // The default name is taken from the selected tab, which may not be
-                            // the tab being saved when this is called from CloseTab or at window
-                            // closing.
-                            dialog.SetName = tabItem.Header as string;
+                            if (tabItem.InnerControl.StorageManager == storageManager)
+                                dialog.SetName = tabItem.Header as string;
                         }
                         if (dialog.ShowDialog() == true)
                         {

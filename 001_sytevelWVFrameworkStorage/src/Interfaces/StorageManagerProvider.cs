@@ -21,6 +21,9 @@ namespace sytevel.WV.Framework.Storage.Interfaces {
         /// </summary>
         static Dictionary<IStorageManager, IStorageManager> openedManagers =
             new Dictionary<IStorageManager, IStorageManager>();
+        internal static Dictionary<IStorageManager, IStorageManager> OpenedManagers {
+            get { return openedManagers; }
+        }
 
         #region Public Methods
 
@@ -55,8 +58,12 @@ namespace sytevel.WV.Framework.Storage.Interfaces {
         public static IStorageManager OpenExisting(object location) {
             string str = location as String;
 
-            // The file is loaded and rewritten before the duplicate check, even when the path is
-            // already open.
+            // A path already open gives back its store: its file is held open for writing and could
+            // not be read again.
+            IStorageManager opened = openedManagers.Keys.FirstOrDefault(registered => registered.Location.Equals(str));
+            if (opened != null)
+                return opened;
+
             IStorageManager manager = new LocalStorage(str);
 
             if (!openedManagers.ContainsKey(manager))

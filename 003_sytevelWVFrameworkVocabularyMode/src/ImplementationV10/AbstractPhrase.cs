@@ -75,7 +75,7 @@ namespace sytevel.WV.Framework.VocabularyModel.ImplementationV10
 
         public virtual bool Equals(IPhrase other)
         {
-            if (other != null && words.Count != other.GetOrderedWords.Count)
+            if (other == null || words.Count != other.GetOrderedWords.Count)
             {
                 return false;
             }
@@ -93,12 +93,14 @@ namespace sytevel.WV.Framework.VocabularyModel.ImplementationV10
         public override bool Equals(object obj)
         {
             IPhrase phrase = obj as IPhrase;
-            return base.Equals(phrase);
+            return Equals(phrase);
         }
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            // Equal phrases have the same number of words; the words themselves compare by culture
+            // and case flag, which a hash of their text could not follow.
+            return words.Count;
         }
 
         public override string ToString()
@@ -295,8 +297,9 @@ namespace sytevel.WV.Framework.VocabularyModel.ImplementationV10
                     }
 
                     // Uses this phrase's word for the case flag and culture. The argument's
-                    // settings do not affect the result.
-                    result = String.Compare( this.GetOrderedWords[i].Value, phrase.GetOrderedWords[i].Value, GetOrderedWords[i].CaseSensitive, GetOrderedWords[i].Culture);
+                    // settings do not affect the result. String.Compare takes ignore-case, the
+                    // opposite of the flag.
+                    result = String.Compare( this.GetOrderedWords[i].Value, phrase.GetOrderedWords[i].Value, !GetOrderedWords[i].CaseSensitive, GetOrderedWords[i].Culture);
 
                     if (result != 0)
                     {

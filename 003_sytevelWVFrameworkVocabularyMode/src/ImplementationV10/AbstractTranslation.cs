@@ -62,6 +62,14 @@ namespace sytevel.WV.Framework.VocabularyModel.ImplementationV10
 
             return base.Equals(obj);
         }
+
+        /// <summary>
+        /// Follows Equals: the two phrases, not the Description.
+        /// </summary>
+        public override int GetHashCode()
+        {
+            return motherPhrase.GetHashCode() ^ foreignPhrase.GetHashCode();
+        }
         #endregion
 
         

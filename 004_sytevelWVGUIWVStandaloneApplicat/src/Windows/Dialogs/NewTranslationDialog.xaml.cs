@@ -68,12 +68,14 @@ namespace sytevel.WV.GUI.WVStandaloneApplication.Windows.Dialogs
         #region Event
 
         /// <summary>
-        /// Writes the current box text back to SetName and DirectoryPath. If the caller set
-        /// neither, both become empty strings instead of null, and Path.Combine in BttnOKClick does
-        /// not throw.
+        /// Shows the SetName and DirectoryPath that the caller set after construction, then writes
+        /// the box text back. If the caller set neither, both become empty strings instead of null,
+        /// and Path.Combine in BttnOKClick does not throw.
         /// </summary>
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
+            txbxName.GetBindingExpression(TextBox.TextProperty).UpdateTarget();
+            txbxDirectory.GetBindingExpression(TextBox.TextProperty).UpdateTarget();
             txbxName.GetBindingExpression(TextBox.TextProperty).UpdateSource();
             txbxDirectory.GetBindingExpression(TextBox.TextProperty).UpdateSource();
         }
