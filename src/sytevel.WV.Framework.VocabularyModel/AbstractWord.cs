@@ -74,10 +74,10 @@ namespace sytevel.WV.Framework.VocabularyModel
                 return false;
             }
             
-            bool caseSensitivity = !this.CaseSensitive && !other.CaseSensitive;
+            bool ignoreCase = !this.CaseSensitive && !other.CaseSensitive;
 
             // String comparison uses this word's culture, not the other word's.
-            return String.Compare(value, other.Value, caseSensitivity, this.culture) == 0;
+            return String.Compare(value, other.Value, ignoreCase, this.culture) == 0;
         }
         #endregion
 

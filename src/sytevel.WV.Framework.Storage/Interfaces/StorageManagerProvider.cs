@@ -152,17 +152,17 @@ namespace sytevel.WV.Framework.Storage.Interfaces {
             if (fullName == null)
                 throw new ArgumentException("Assembly name cannot be null.");
 
-            string[] typeItself = fullName.Split(new char[] { ',' }, 2);
+            string[] typeAndAssemblyName = fullName.Split(new char[] { ',' }, 2);
 
-            if (typeItself.Length != 2)
+            if (typeAndAssemblyName.Length != 2)
                 throw new ArgumentException("Incorrect assembly name.");
 
-            AssemblyName assemblyName = new AssemblyName(typeItself[1]);
+            AssemblyName assemblyName = new AssemblyName(typeAndAssemblyName[1]);
             Assembly assembly = Assembly.Load(assemblyName);
 
             // Returns null if the assembly does not contain the type, and such a schema is then
             // not registered.
-            return assembly.GetType(typeItself[0]);
+            return assembly.GetType(typeAndAssemblyName[0]);
         }
 
         #endregion

@@ -237,14 +237,14 @@ namespace sytevel.WV.Framework.VocabularyModel.ImplementationV10
             get 
             {
                 // An empty phrase, or one with a single word, reports false.
-                CultureInfo firstWord = null;
+                CultureInfo firstCulture = null;
                 foreach (IWord word in GetOrderedWords)
                 {
-                    if (firstWord != null && !firstWord.Equals(word.Culture))
+                    if (firstCulture != null && !firstCulture.Equals(word.Culture))
                     {
                         return true;
                     }
-                    firstWord = word.Culture;
+                    firstCulture = word.Culture;
                 }
 
                 return false;
