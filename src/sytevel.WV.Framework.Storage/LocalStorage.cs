@@ -82,9 +82,7 @@ namespace sytevel.WV.Framework.Storage {
             // The file stream has to stay open for later saves, so the writer must not close it.
             writerSettings.CloseOutput = false;
 
-            XmlWriter fileWriter = null;
-
-            using (fileWriter = XmlWriter.Create(fileOnDisk, writerSettings)) {
+            using (XmlWriter fileWriter = XmlWriter.Create(fileOnDisk, writerSettings)) {
                 this.RelatedManager.WriteXml(fileWriter);
                 this.IsSaved = true;
             }

@@ -76,7 +76,7 @@ namespace sytevel.WV.Framework.Storage {
                         XmlReaderSettings readerSettings = new XmlReaderSettings();
                         readerSettings.CheckCharacters = true;
 
-                        using (XmlReader xmlReader = XmlReader.Create(xmlStream))
+                        using (XmlReader xmlReader = XmlReader.Create(xmlStream, readerSettings))
                             RelatedManager.ReadXml(xmlReader);
                     } else
                         throw new Exception();

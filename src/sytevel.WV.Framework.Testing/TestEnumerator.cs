@@ -79,9 +79,7 @@ namespace sytevel.WV.Framework.Testing
         {
             if (positionToBeExcluded != null)
             {
-                // The null-coalescing only satisfies the int parameter; the branch already rules
-                // out null.
-                availablePositions.Remove(positionToBeExcluded ?? -1);
+                availablePositions.Remove(positionToBeExcluded.Value);
                 // In order mode the index steps back one so the increment below lands on the
                 // element that slid into the removed slot; after a Reset it is already before the
                 // first.
@@ -120,8 +118,7 @@ namespace sytevel.WV.Framework.Testing
                     int currentTranslationPosition = availablePositions[currentPosition];
                     // Builds a new question on every read; equality by translation lets the
                     // summary still match it.
-                    TestQuestion question = new TestQuestion(testManager.Vocabulary[currentTranslationPosition], testManager.Configuration.Direction, testManager);
-                    return question;
+                    return new TestQuestion(testManager.Vocabulary[currentTranslationPosition], testManager.Configuration.Direction, testManager);
                 }
                 return null;
             }

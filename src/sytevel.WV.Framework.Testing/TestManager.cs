@@ -39,8 +39,7 @@ namespace sytevel.WV.Framework.Testing
         public override int QuestionNumber(ITestQuestion question)
         {
             // One-based; a translation not in the vocabulary gives 0, since IndexOf returns -1.
-            int index = manager.IndexOf(question.Translation) + 1;
-            return index;
+            return manager.IndexOf(question.Translation) + 1;
         }
 
         public override int QuestionsLeft

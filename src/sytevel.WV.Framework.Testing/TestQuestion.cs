@@ -109,8 +109,7 @@ namespace sytevel.WV.Framework.Testing
             TestQuestion question = obj as TestQuestion;
             if (question == null)
                 return false;
-            bool result = base.Translation.Equals(question.Translation);
-            return result;
+            return base.Translation.Equals(question.Translation);
         }
 
         public override string ToString()

@@ -150,13 +150,9 @@ namespace sytevel.WV.Framework.Testing
 
         #region IEnumerable<KeyValuePair<ITestQuestion,ITestQuestionStats>> Members
 
-        /// <summary>
-        /// The dictionary enumerator already implements the generic interface, so the cast only
-        /// changes the declared type.
-        /// </summary>
         public IEnumerator<KeyValuePair<ITestQuestion, ITestQuestionStats>> GetEnumerator()
         {
-            return (IEnumerator<KeyValuePair<ITestQuestion, ITestQuestionStats>>)questionStatistics.GetEnumerator();
+            return questionStatistics.GetEnumerator();
         }
 
         #endregion
@@ -165,7 +161,7 @@ namespace sytevel.WV.Framework.Testing
 
         System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
         {
-            return (System.Collections.IEnumerator)questionStatistics.GetEnumerator();
+            return questionStatistics.GetEnumerator();
         }
 
         #endregion

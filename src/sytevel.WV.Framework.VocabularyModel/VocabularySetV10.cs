@@ -426,8 +426,7 @@ namespace sytevel.WV.Framework.VocabularyModel
 
         public int IndexOf(ITranslation item)
         {
-            int result = translations.IndexOf(item);
-            return result;
+            return translations.IndexOf(item);
         }
 
         public void Insert(int index, ITranslation item)

@@ -275,8 +275,7 @@ namespace sytevel.WV.GUI.WVStandaloneApplication
                         descriptionDialog.ShowDialog();
                     }
                     // everything all right, now start testing
-                    ITestManager testManager = dialog.TestManager;
-                    StartTeachingTesting(testManager);
+                    StartTeachingTesting(dialog.TestManager);
                 }
             }
         }
@@ -303,8 +302,7 @@ namespace sytevel.WV.GUI.WVStandaloneApplication
                         descriptionDialog.ShowDialog();
                     }
                     // everything all right, now start testing
-                    ITestManager testManager = dialog.TestManager;
-                    StartTeachingTesting(testManager);
+                    StartTeachingTesting(dialog.TestManager);
                 }
             }
         }

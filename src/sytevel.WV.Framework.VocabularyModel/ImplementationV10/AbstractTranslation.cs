@@ -46,9 +46,7 @@ namespace sytevel.WV.Framework.VocabularyModel.ImplementationV10
 
             // Description is left out of the comparison. Two translations that differ only in
             // context count as equal.
-            bool equals = motherPhrase.Equals(other.MotherPhrase) && foreignPhrase.Equals(other.ForeignPhrase);
-
-            return equals;
+            return motherPhrase.Equals(other.MotherPhrase) && foreignPhrase.Equals(other.ForeignPhrase);
         }
 
         public override bool Equals(object obj)
