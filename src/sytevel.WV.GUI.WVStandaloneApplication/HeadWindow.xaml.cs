@@ -130,7 +130,7 @@ namespace sytevel.WV.GUI.WVStandaloneApplication
         private void BttnOpenTranslationClick(object sender, RoutedEventArgs e)
         {
             System.Windows.Forms.OpenFileDialog ofDialog = new System.Windows.Forms.OpenFileDialog();
-            ofDialog.DefaultExt = "xvs";
+            ofDialog.DefaultExt = AppConfigurationManager.VocabularySetFileExtension;
             ofDialog.Filter = "Vocabulary set (*.xvs)|*.xvs";
             ofDialog.InitialDirectory = AppConfigurationManager.GetUserDataFolder();
 
@@ -376,8 +376,8 @@ namespace sytevel.WV.GUI.WVStandaloneApplication
                         }
                         if (dialog.ShowDialog() == true)
                         {
-                            // The extension is appended here, unlike Path.ChangeExtension used
-                            // when creating a set, so a dot in the name is kept.
+                            // The extension is appended, as when a set is created, so a dot in the
+                            // name is kept.
                             storageManager.SaveManagerAs(Path.Combine(dialog.DirectoryPath, 
                                                          dialog.SetName + "." + AppConfigurationManager.VocabularySetFileExtension));
                         }

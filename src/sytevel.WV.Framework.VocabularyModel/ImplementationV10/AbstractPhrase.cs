@@ -62,7 +62,7 @@ namespace sytevel.WV.Framework.VocabularyModel.ImplementationV10
             foreach (IWord word in GetOrderedWords)
             {
                 phrase.Append(word.Value);
-                phrase.Append(' ');
+                phrase.Append(WORD_SEPARATOR);
             }
             // Every word is followed by a space, so the last one is trimmed. For example, "a", "b"
             // builds "a b " and returns "a b".
