@@ -50,18 +50,10 @@ namespace sytevel.WV.GUI.WVStandaloneApplication
                     string newFilePath = Path.Combine(dialog.DirectoryPath,
                                                       dialog.SetName + "." + AppConfigurationManager.VocabularySetFileExtension);
 
-                    // is this actually newone?
-                    foreach (TranslationsTab item in tabControl.Items)
-                    {
-                        // Checked before anything is written, so the path of an already opened set
-                        // selects its tab instead of overwriting its file.
-                        if (item.InnerControl.StorageManager.Location as string == newFilePath)
-                        {
-                            // open existing
-                            tabControl.SelectedItem = item;
-                            return;
-                        }
-                    }
+                    // is this actually newone? Checked before anything is written, so the path of
+                    // an already opened set selects its tab instead of overwriting its file.
+                    if (SelectOpenedTab(newFilePath))
+                        return;
                     IStorageManager newStoreManager = StorageManagerProvider.CreateNew(vocabularySet, newFilePath);
                     newStoreManager.SaveManagerAs(newFilePath);
 
@@ -94,20 +86,8 @@ namespace sytevel.WV.GUI.WVStandaloneApplication
                 TranslationsTab tabItem = (TranslationsTab)args.Source;
                 if (tabItem != null)
                 {
-                    if (!tabItem.InnerControl.StorageManager.IsSaved)
-                    {
-                        // save prompt
-                        MessageBoxYesNo messageBox = new MessageBoxYesNo();
-                        messageBox.Message = "This translation has not been saved. Would you like to save it now?";
-                        if (messageBox.ShowDialog() == true)
-                        {
-                            // Saving can be cancelled inside SaveVocabularySet, and an IOException
-                            // there is caught. In both cases the tab stays open with its changes.
-                            SaveVocabularySet(tabItem.InnerControl.StorageManager);
-                            if (!tabItem.InnerControl.StorageManager.IsSaved)
-                                return;
-                        }
-                    }
+                    if (!SaveBeforeClosing(tabItem.InnerControl.StorageManager))
+                        return;
                     // The provider is closed before the tab is removed, so the manager is released
                     // even if removing the tab raises an event.
                     StorageManagerProvider.Close(tabItem.InnerControl.StorageManager);
@@ -144,17 +124,8 @@ namespace sytevel.WV.GUI.WVStandaloneApplication
         internal void OpenTranslation(string fileName)
         {
             // is this actually opening a running one?
-            foreach (TranslationsTab item in tabControl.Items)
-            {
-                // Only the exact path string is compared, so the same file reached through a
-                // different casing or a relative path opens a second tab.
-                if (item.InnerControl.StorageManager.Location as string == fileName)
-                {
-                    // open existing
-                    tabControl.SelectedItem = item;
-                    return;
-                }
-            }
+            if (SelectOpenedTab(fileName))
+                return;
 
             // create a new storagemanager
             IStorageManager storageManager = StorageManagerProvider.OpenExisting(fileName);
@@ -168,27 +139,62 @@ namespace sytevel.WV.GUI.WVStandaloneApplication
         }
         
         /// <summary>
+        /// Selects the tab whose set is stored at the path, if there is one. Only the exact path
+        /// string is compared, so the same file reached through a different casing or a relative
+        /// path is not found.
+        /// </summary>
+        private bool SelectOpenedTab(string path)
+        {
+            foreach (TranslationsTab item in tabControl.Items)
+            {
+                if (item.InnerControl.StorageManager.Location as string == path)
+                {
+                    // open existing
+                    tabControl.SelectedItem = item;
+                    return true;
+                }
+            }
+            return false;
+        }
+
+        private TranslationsTab TabOf(IStorageManager storageManager)
+        {
+            foreach (TranslationsTab item in tabControl.Items)
+            {
+                if (item.InnerControl.StorageManager == storageManager)
+                    return item;
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// Save follows the selected tab's status; Teach and Test need at least one translation.
+        /// </summary>
+        private void ShowSelectedTabState(TranslationsTab selectedTab)
+        {
+            BttnSaveTranslation.IsEnabled = !selectedTab.InnerControl.StorageManager.IsSaved;
+            bttnTeach.IsEnabled = selectedTab.InnerControl.Translations.Count > 0;
+            bttnTest.IsEnabled = bttnTeach.IsEnabled;
+        }
+
+        /// <summary>
         /// The tab of the store that raised the event shows its status; the buttons follow the
         /// selected tab.
         /// </summary>
         private void OnSavedStatusChanged(object sender, EventArgs args)
         {
-            foreach (TranslationsTab item in tabControl.Items)
+            TranslationsTab senderTab = TabOf(sender as IStorageManager);
+            if (senderTab != null)
             {
-                if (item.InnerControl.StorageManager == sender)
-                {
-                    item.InnerControl.FileStatus = item.InnerControl.StorageManager.IsSaved ?
-                        TranslationControl.EFileStatus.Saved : TranslationControl.EFileStatus.Modified;
-                }
+                senderTab.InnerControl.FileStatus = senderTab.InnerControl.StorageManager.IsSaved ?
+                    TranslationControl.EFileStatus.Saved : TranslationControl.EFileStatus.Modified;
             }
             if (tabControl.SelectedItem != null)
             {
                 if (tabControl.SelectedItem is TranslationsTab)
                 {
-                    BttnSaveTranslation.IsEnabled = !((TranslationsTab)(tabControl.SelectedItem)).InnerControl.StorageManager.IsSaved;
                     // Every change of the set lands here, so Teach and Test follow its count.
-                    bttnTeach.IsEnabled = ((TranslationsTab)(tabControl.SelectedItem)).InnerControl.Translations.Count > 0;
-                    bttnTest.IsEnabled = bttnTeach.IsEnabled;
+                    ShowSelectedTabState((TranslationsTab)tabControl.SelectedItem);
                 }
             }
         }
@@ -199,11 +205,8 @@ namespace sytevel.WV.GUI.WVStandaloneApplication
             {
                 if (tabControl.SelectedItem is TranslationsTab)
                 {
-                    BttnSaveTranslation.IsEnabled = !((TranslationsTab)(tabControl.SelectedItem)).InnerControl.StorageManager.IsSaved;
-                    // Teach and Test need at least one translation. OnSavedStatusChanged reads the
-                    // count again whenever the set changes.
-                    bttnTeach.IsEnabled = ((TranslationsTab)(tabControl.SelectedItem)).InnerControl.Translations.Count > 0;
-                    bttnTest.IsEnabled = ((TranslationsTab)(tabControl.SelectedItem)).InnerControl.Translations.Count > 0;
+                    // OnSavedStatusChanged shows the state again whenever the set changes.
+                    ShowSelectedTabState((TranslationsTab)tabControl.SelectedItem);
                 }
                 else
                 {
@@ -227,26 +230,34 @@ namespace sytevel.WV.GUI.WVStandaloneApplication
             foreach (TabItem item in tabControl.Items)
             {
                 TranslationsTab tabItem = item as TranslationsTab;
-                if (tabItem != null)
+                // A save that was cancelled or failed keeps the window open.
+                if (tabItem != null && !SaveBeforeClosing(tabItem.InnerControl.StorageManager))
                 {
-                    if (!tabItem.InnerControl.StorageManager.IsSaved)
-                    {
-                        // save prompt
-                        MessageBoxYesNo messageBox = new MessageBoxYesNo();
-                        messageBox.Message = "This translation has not been saved. Would you like to save it now?";
-                        if (messageBox.ShowDialog() == true)
-                        {
-                            SaveVocabularySet(tabItem.InnerControl.StorageManager);
-                            // A save that was cancelled or failed keeps the window open.
-                            if (!tabItem.InnerControl.StorageManager.IsSaved)
-                            {
-                                e.Cancel = true;
-                                return;
-                            }
-                        }
-                    }
+                    e.Cancel = true;
+                    return;
                 }
             }
+        }
+
+        /// <summary>
+        /// Offers to save an unsaved set. False when the user chose to save and the save was
+        /// cancelled, or failed with its IOException caught: the set then stays open with its
+        /// changes.
+        /// </summary>
+        private bool SaveBeforeClosing(IStorageManager storageManager)
+        {
+            if (!storageManager.IsSaved)
+            {
+                // save prompt
+                MessageBoxYesNo messageBox = new MessageBoxYesNo();
+                messageBox.Message = "This translation has not been saved. Would you like to save it now?";
+                if (messageBox.ShowDialog() == true)
+                {
+                    SaveVocabularySet(storageManager);
+                    return storageManager.IsSaved;
+                }
+            }
+            return true;
         }
 
         private void BttnTeachClick(object sender, RoutedEventArgs e)
@@ -369,11 +380,9 @@ namespace sytevel.WV.GUI.WVStandaloneApplication
                         dialog.DirectionEnabled = false;
                         dialog.DirectoryPath = AppConfigurationManager.GetUserDataFolder();
                         // set the name of the tab being saved as default name
-                        foreach (TranslationsTab tabItem in tabControl.Items)
-                        {
-                            if (tabItem.InnerControl.StorageManager == storageManager)
-                                dialog.SetName = tabItem.Header as string;
-                        }
+                        TranslationsTab savedTab = TabOf(storageManager);
+                        if (savedTab != null)
+                            dialog.SetName = savedTab.Header as string;
                         if (dialog.ShowDialog() == true)
                         {
                             // The extension is appended, as when a set is created, so a dot in the
