@@ -54,8 +54,8 @@ namespace sytevel.WV.GUI.WVStandaloneApplication
                     // an already opened set selects its tab instead of overwriting its file.
                     if (SelectOpenedTab(newFilePath))
                         return;
+                    // CreateNew writes the set to the new path and registers its store.
                     IStorageManager newStoreManager = StorageManagerProvider.CreateNew(vocabularySet, newFilePath);
-                    newStoreManager.SaveManagerAs(newFilePath);
 
                     // ok, now it's safe to create newone
                     TranslationsTab tabItem = new TranslationsTab(dialog.SetName, newStoreManager);
